@@ -81,8 +81,8 @@ public class LevelSelect : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows the page of ten buttons containing clevels; for example, 37 shows buttons 31 to 40. A
-	/// value outside 1 to 100 leaves min at 0, and the loop at the end then indexes btn[-1].
+	/// Shows the page of ten buttons containing clevels; for example, 37 shows buttons 31 to 40.
+	/// Values up to 10 show the first page, and values from 91 up the last.
 	/// </summary>
 	public void cLevels(int clevels){
 		int min = 0;
@@ -144,7 +144,7 @@ public class LevelSelect : MonoBehaviour {
 			max=90;
 			navNext.GetComponent<Button>().interactable=true;
 		}
-		else if (clevels >= 91 && clevels <= 100)
+		else if (clevels >= 91)
 		{
 			nav=10;
 			min=91;
@@ -178,9 +178,10 @@ public class LevelSelect : MonoBehaviour {
 			
 			if(objectName == "Continue")
 			{
-				// Continue resolves to the highest unlocked level, which LoadLevel then maps onto
-				// a scene.
+				// Continue resolves to the highest unlocked level, which becomes the current level
+				// and which LoadLevel then maps onto a scene.
 				objectName = PlayerPrefs.GetInt("level").ToString();
+				PlayerPrefs.SetInt("currentLevel",PlayerPrefs.GetInt("level"));
 				
 			}
 			
