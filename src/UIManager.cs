@@ -173,9 +173,11 @@ public class UIManager : MonoBehaviour {
 	}
 	
 	void ShowBanner(){
+		StartApp.StartAppWrapper.showBanner ();
 	}
 
 	void HideBanner(){
+		StartApp.StartAppWrapper.hideBanner ();
 	}
 
 	IEnumerator WatForPause(){
