@@ -80,7 +80,7 @@ namespace Play {
 			animator.AddState("Attack_1", "isAttacking_1", 0.5f);
 			for (int i = 2; i <= 4; i++)
 				animator.AddState("Attack_" + i, "isAttacking_" + i, 1);
-			animator.AddState("Run", "isRunning");
+			animator.AddState("Run", "isRunning", 0, "Footsteps", 0.6f);
 			animator.AddState("Idle", "isIdle");
 			player.AddComponent<PlayerControls>();
 			GameObject camera = Obj("Camera", player);

@@ -152,9 +152,8 @@ public class PlayerControls : MonoBehaviour {
 		}
 
 
-		// The attack collider is live only while the animator is in the matching state. The second
-		// block below overwrites the speed set by the first, so movement resumes during Attack_1
-		// unless an Attack_2 to 4 state is also active.
+		// The attack collider is live only while the animator is in the matching state, and the
+		// player stands still in any attack state; the first block puts the speed back.
 		if (anim.GetCurrentAnimatorStateInfo(0).IsName(@"Attack_1")) {
 			attacking.GetComponent<Collider>().enabled = true;
 			speed = 0;
@@ -171,8 +170,6 @@ public class PlayerControls : MonoBehaviour {
 			rotationSpeed = 0;
 		} else {
 			attacking2.GetComponent<Collider>().enabled = false;
-			speed = updateSpeed;
-			rotationSpeed = updateRotationSpeed;
 		}
 
 		// Falling below y = -5 counts as death.

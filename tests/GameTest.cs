@@ -23,5 +23,13 @@ public abstract class GameTest {
 			Play.Program.Run(command);
 	}
 
+	/// <summary>Plays a level from the menu, as the highest unlocked one.</summary>
+	protected static void PlayLevel(int level) {
+		PlayerPrefs.SetInt("level", level);
+		Run("click Menu/Play", "wait 1.1");
+	}
+
+	protected static bool Shown(string path) => GameObject.Find(path);
+
 	protected static string TextAt(string path) => GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
 }

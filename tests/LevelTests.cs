@@ -4,14 +4,7 @@ using UnityEngine;
 using Xunit;
 
 public class LevelTests : GameTest {
-	static void PlayLevel(int level) {
-		PlayerPrefs.SetInt("level", level);
-		Run("click Menu/Play", "wait 1.1");
-	}
-
 	static int Count<T>() => Engine.objects.Count(o => o.GetComponent<T>() != null);
-
-	static bool Shown(string path) => GameObject.Find(path);
 
 	[Fact]
 	public void LevelStartSetsTargetsSpawnsOnTheNavMeshColoursTheSkyAndShowsAnAd() {
