@@ -7,8 +7,8 @@ using ParadoxNotion.Design;
 namespace NodeCanvas.Tasks.Conditions
 {
 	/// <summary>
-	/// Condition task that NodeCanvas wires to the OnCustomEvent event. As shown, OnCheck returns
-	/// false on every check.
+	/// Condition task that NodeCanvas wires to the OnCustomEvent event. OnCheck returns true once
+	/// after an event of that name with an equal value, and false otherwise.
 	/// </summary>
 	[Category("✫ Utility")]
 	[Description("Check if an event is received and it's value is equal to specified value, then return true for one frame")]
@@ -26,8 +26,17 @@ namespace NodeCanvas.Tasks.Conditions
 			get {return string.Format("Event [{0}].value == {1}", eventName, value);}
 		}
 
+		bool received;
+
+		void OnCustomEvent(EventData receivedEvent){
+			if (receivedEvent.name == eventName.value && Equals(receivedEvent.value, value.value))
+				received = true;
+		}
+
 		protected override bool OnCheck(){
-			return false;
+			bool check = received;
+			received = false;
+			return check;
 		}
 	}
 }
