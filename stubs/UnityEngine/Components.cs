@@ -20,14 +20,9 @@ namespace UnityEngine {
 	}
 
 	public class ParticleSystem : Component {
-		public bool isPlaying;
+		public void Play() => Engine.Print("Effect: " + gameObject.name);
 
-		public void Play() {
-			isPlaying = true;
-			Engine.Print("Effect: " + gameObject.name);
-		}
-
-		public void Stop() => isPlaying = false;
+		public void Stop() { }
 	}
 
 	public class Camera : Behaviour {

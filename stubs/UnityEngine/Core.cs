@@ -24,8 +24,6 @@ namespace UnityEngine {
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-
-		public override string ToString() => "(" + x + ", " + y + ", " + z + ")";
 	}
 
 	public struct Quaternion {
@@ -123,7 +121,7 @@ namespace UnityEngine {
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float value) ? value : 0;
 		public static bool GetButtonDown(string buttonName) => pressed.Contains(buttonName);
 		public static bool GetKeyDown(KeyCode key) => pressed.Contains(key.ToString());
-		public static bool GetKeyUp(KeyCode key) => pressed.Contains(key.ToString());
+		public static bool GetKeyUp(KeyCode key) => GetKeyDown(key);
 
 		internal static void Clear(bool axesToo = true) {
 			pressed.Clear();
