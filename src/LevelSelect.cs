@@ -200,13 +200,12 @@ public class LevelSelect : MonoBehaviour {
 		
 		if(objectName == "Prev")
 		{
-			// Pages step by ten from the stored current level, so paging moves that value and not
-			// the page index.
-			currentLlv -= 10;
+			// Pages step by ten from the page on screen, nav, whose last level is nav * 10.
+			currentLlv = nav * 10 - 10;
 		}
 		else if(objectName == "Next")
 		{
-			currentLlv += 10;
+			currentLlv = nav * 10 + 10;
 		}
 
 		cLevels (currentLlv);

@@ -26,8 +26,8 @@ public class LevelSelectTests : GameTest {
 	}
 
 	[Fact]
-	public void PrevAndNextPageByTenFromTheCurrentLevel() {
-		Open(40, 35);
+	public void PrevAndNextPageByTenFromThePageShown() {
+		Open(40, 3);
 		Run("click Levels/Next");
 		Assert.Equal(Enumerable.Range(41, 10), ShownPage);
 		Run("click Levels/Prev", "click Levels/Prev", "click Levels/Prev");
