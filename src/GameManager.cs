@@ -196,14 +196,14 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Needs a baked NavMesh. Range excludes its upper bound, so vertexIndex is at most Length - 4
-    /// and vertexIndex + 2 stays inside indices. Lerping two corners, then toward the third, gives
-    /// a point in the triangle those three vertices span.
+    /// Needs a baked NavMesh. vertexIndex is the first index of a random triangle, at most
+    /// Length - 3, so vertexIndex + 2 stays inside indices. Lerping two corners, then toward the
+    /// third, gives a point in that triangle.
     /// </summary>
     Vector3 GetRandomLocation()
     {
         NavMeshTriangulation navMeshData = NavMesh.CalculateTriangulation();
-        int vertexIndex = Random.Range(0, navMeshData.indices.Length - 3);
+        int vertexIndex = Random.Range(0, navMeshData.indices.Length / 3) * 3;
 
         // select random triangle and interpolate a random position in it
         Vector3 randomPosition = Vector3.Lerp(navMeshData.vertices[navMeshData.indices[vertexIndex]], navMeshData.vertices[navMeshData.indices[vertexIndex + 1]], Random.value);

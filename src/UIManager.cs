@@ -99,11 +99,12 @@ public class UIManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unlocks the next level each time it is called, even when replaying an older level.
+	/// Unlocks the next level only when the level won is the highest unlocked one.
 	/// </summary>
 	public void Win(){
 		int level = PlayerPrefs.GetInt ("level");
-		PlayerPrefs.SetInt ("level", level + 1);
+		if (currentLevel == level)
+			PlayerPrefs.SetInt ("level", level + 1);
 		ShowBanner ();
 		win.SetActive (true);
 		// Time is frozen 2 s after a win, leaving time for the win panel to show.

@@ -19,6 +19,18 @@ public class LevelTests : GameTest {
 		Assert.Contains("StartApp: ad on screen", Printed);
 	}
 
+	[Fact]
+	public void SpawnPointsLieInsideOneNavMeshTriangle() {
+		PlayLevel(1);
+		UnityEngine.AI.NavMesh.Bake(new[] { new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(0, 0, 1), new Vector3(10, 0, 10), new Vector3(11, 0, 10), new Vector3(10, 0, 11) }, new[] { 0, 1, 2, 3, 4, 5 });
+		var before = Engine.objects.ToList();
+		GameObject.Find("GameManager").GetComponent<GameManager>().Spawn(30, 0, 0);
+		Assert.All(Engine.objects.Except(before).Where(o => o.GetComponent<EnemyManager>() != null), o => {
+			float corner = o.transform.position.x < 5 ? 0 : 10;
+			Assert.True(o.transform.position.x >= corner - 1e-4f && o.transform.position.z >= corner - 1e-4f && o.transform.position.x + o.transform.position.z <= 2 * corner + 1 + 1e-4f);
+		});
+	}
+
 	[Theory]
 	[InlineData(3, "Collect 2 Rings")]
 	[InlineData(45, "Collect 7 Rings")]
@@ -83,6 +95,8 @@ public class LevelTests : GameTest {
 		Assert.True(Shown("Quests/Kill/Text") && !Shown("Quests/Kill/killbg"));
 		Run("touch Player Collectable1");
 		Assert.True(Shown("Popups/Win"));
+		Assert.Equal(2, PlayerPrefs.GetInt("level"));
+		Run("touch Player Collectable2");
 		Assert.Equal(2, PlayerPrefs.GetInt("level"));
 		Run("wait 2");
 		Assert.Equal(0, Time.timeScale);
