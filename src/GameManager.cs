@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour {
 
         // Range with int bounds excludes the upper one, so the index is 0 to 9. Camera background
         // and fog share the colour, so distant geometry fades into the sky.
-        Color32 picked = colors[Random.Range(0, 10)];
+        Color32 picked = colors[Random.Range(0, colors.Length)];
         playerCam.backgroundColor = picked;
 
         RenderSettings.fogColor = picked;
@@ -116,7 +116,7 @@ public class GameManager : MonoBehaviour {
 
         // Drains half a point per second, so a full 100 lasts 200 seconds; every kill refills it
         // to 100.
-        health -= (0.5f * Time.deltaTime);
+        health -= coef * Time.deltaTime;
         healthUI.value = health;
 
         Timer();
@@ -126,8 +126,7 @@ public class GameManager : MonoBehaviour {
 
 
 
-            UIManager gameOver = GameObject.Find("GUI").GetComponent<UIManager>();            
-            PlayerControls playController = GameObject.Find("Player").GetComponent<PlayerControls>();
+            UIManager gameOver = GameObject.Find("GUI").GetComponent<UIManager>();
 
 
             gameOver.GameOver();
@@ -145,8 +144,6 @@ public class GameManager : MonoBehaviour {
 
 		string villagersString = villagers.ToString ();
 		string collectablesString = collectables.ToString ();
-		string powerupsString = powerups.ToString ();
-		string setlevelString = PlayerPrefs.GetInt ("level").ToString();
 
         // PlayerPrefs returns 0 when currentLevel is unset.
         int updateLvl = PlayerPrefs.GetInt("currentLevel");
@@ -234,7 +231,7 @@ public class GameManager : MonoBehaviour {
 
 		if (collectables != 0) {
 			int collectablesCount = 0;
-			for (int ctt = 0; ctt < collectables; ctt++) {
+			for (int ct = 0; ct < collectables; ct++) {
 				collectablesCount++;
 				var collect = Instantiate (Resources.Load ("Collectables/" + colContainer[Random.Range(0, colContainer.Length)]),  GetRandomLocation(), Quaternion.identity) as GameObject;
 				collect.name = "Collectable" + collectablesCount;
@@ -243,11 +240,11 @@ public class GameManager : MonoBehaviour {
 		}
 
 		if (powerups != 0) {
-			int powerupsCountt = 0;
-			for (int cttt = 0; cttt < powerups; cttt++) {
-				powerupsCountt++;
+			int powerupsCount = 0;
+			for (int ct = 0; ct < powerups; ct++) {
+				powerupsCount++;
 				var pwr = Instantiate (Resources.Load ("Powerups/" + pwrContainer), GetRandomLocation(), Quaternion.identity) as GameObject;
-				pwr.name = "PowerUp" + powerupsCountt;
+				pwr.name = "PowerUp" + powerupsCount;
 			}
 
 		}
@@ -260,7 +257,7 @@ public class GameManager : MonoBehaviour {
     public void Timer() {
         time += Time.deltaTime;
 
-        timeUI.text = minutes + ":" + (int)time + "";
+        timeUI.text = minutes + ":" + (int)time;
 
         if (time >= 60)
         {
