@@ -8,7 +8,7 @@ using System;
 public class LevelSelect : MonoBehaviour {
 
 	int lvl;
-	int currentLlv;
+	int currentLvl;
 	int nav;
 	
 	GameObject[] btn=new GameObject[100];
@@ -36,9 +36,9 @@ public class LevelSelect : MonoBehaviour {
 		loadingBar = GameObject.Find(@"LoadScreen/Slider").GetComponent<Slider>();
 		loadingText = GameObject.Find(@"LoadScreen/LoadingText").GetComponent<Text>();
 
-		// lvl is the highest unlocked level, and currentLlv is the level last chosen for play.
+		// lvl is the highest unlocked level, and currentLvl is the level last chosen for play.
 		lvl = PlayerPrefs.GetInt ("level");
-		currentLlv = PlayerPrefs.GetInt ("currentLevel");
+		currentLvl = PlayerPrefs.GetInt ("currentLevel");
 
 		GameObject.Find (@"CurrentLevel").GetComponent<Text> ().text = "Level " + lvl.ToString ();
 
@@ -171,7 +171,6 @@ public class LevelSelect : MonoBehaviour {
 		// Button names double as data: a numeric name is a level number, and other names are scene
 		// names or the keywords Continue and Back.
 		if (Int32.TryParse (objectName, out number)) {
-			number = Int32.Parse(objectName);
 			PlayerPrefs.SetInt("currentLevel",number);
 			
 		} else {
@@ -201,14 +200,14 @@ public class LevelSelect : MonoBehaviour {
 		if(objectName == "Prev")
 		{
 			// Pages step by ten from the page on screen, nav, whose last level is nav * 10.
-			currentLlv = nav * 10 - 10;
+			currentLvl = nav * 10 - 10;
 		}
 		else if(objectName == "Next")
 		{
-			currentLlv = nav * 10 + 10;
+			currentLvl = nav * 10 + 10;
 		}
 
-		cLevels (currentLlv);
+		cLevels (currentLvl);
 
 	}
 
@@ -220,7 +219,7 @@ public class LevelSelect : MonoBehaviour {
 		if (Int32.TryParse (level, out number)) {
 			// Same cycling as the main menu: 12 gives scene "2" and 15 gives scene "5". A
 			// non-numeric name leaves number at 0, so the name is loaded as a scene.
-			number = Int32.Parse(level) % 5;
+			number = number % 5;
 			if(number == 0)
 				number = 5;
 		}
