@@ -41,10 +41,9 @@ public class Index : MonoBehaviour {
 		// both start at 1 from LevelData.
 		int myLevel = PlayerPrefs.GetInt ("level");
 		
-		int level = 1; 
 		// Levels cycle over scenes "1" to "5": level 7 gives 7 % 5 = 2, and level 10 gives 0,
 		// which maps to scene "5".
-		level = myLevel % 5;
+		int level = myLevel % 5;
 		
 		
 		if(level == 0)
