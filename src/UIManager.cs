@@ -108,7 +108,7 @@ public class UIManager : MonoBehaviour {
 		ShowBanner ();
 		win.SetActive (true);
 		// Time is frozen 2 s after a win, leaving time for the win panel to show.
-		StartCoroutine (WatForPause ());
+		StartCoroutine (WaitForPause ());
 	}
 
 	public void LevelMenu(){
@@ -123,7 +123,7 @@ public class UIManager : MonoBehaviour {
 		gameover.SetActive (true);
 		win.SetActive (true);
 
-		int unlabeled = PlayerPrefs.GetInt ("level");
+		int level = PlayerPrefs.GetInt ("level");
 		int currLvl = PlayerPrefs.GetInt ("currentLevel");
 
 		// Scene names must be numeric. Moving from scene "5" to level 6 wraps back to scene "1".
@@ -131,7 +131,7 @@ public class UIManager : MonoBehaviour {
 
 
 		// Advances only when the next level is already unlocked; otherwise nothing happens.
-		if (currLvl < unlabeled) {
+		if (currLvl < level) {
 
 			PlayerPrefs.SetInt ("currentLevel", currLvl + 1);
 
@@ -181,7 +181,7 @@ public class UIManager : MonoBehaviour {
 		StartApp.StartAppWrapper.hideBanner ();
 	}
 
-	IEnumerator WatForPause(){
+	IEnumerator WaitForPause(){
 		// WaitForSeconds uses scaled time, so this wait never finishes if time is already paused.
 		yield return new WaitForSeconds (2);
 		Time.timeScale = 0;
