@@ -22,8 +22,8 @@ void OnTriggerEnter (Collider other) {
             StartCoroutine(DelayDestroy());
             GameManager.rings++;
 
-            GameManager saveGame = GameObject.Find("GameManager").GetComponent<GameManager>();
-            saveGame.ScoreBoard();
+            GameManager gameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
+            gameManager.ScoreBoard();
             // Stops further triggers in that second from counting the same ring twice.
             gameObject.GetComponent<Collider>().enabled = false;
 

@@ -27,13 +27,13 @@ public class EnemyManager : MonoBehaviour {
         if (other.tag == "attack_1" && !collide) {
             
 			
-            GameManager saveGame = GameObject.Find("GameManager").GetComponent<GameManager>();
+            GameManager gameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
 
             GameManager.kills++;
             GameManager.health = 100.0f;
 
-            saveGame.ScoreBoard();
-            saveGame.Spawn(1, 0, 0);
+            gameManager.ScoreBoard();
+            gameManager.Spawn(1, 0, 0);
             
 
             collide = true;
@@ -41,13 +41,13 @@ public class EnemyManager : MonoBehaviour {
         }
 
         if (other.tag == "attack_2" && !collide) {
-            GameManager saveGame = GameObject.Find("GameManager").GetComponent<GameManager>();
+            GameManager gameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
           
             GameManager.kills++;
             GameManager.health = 100.0f;
 
-            saveGame.ScoreBoard();
-            saveGame.Spawn(1, 0, 0);
+            gameManager.ScoreBoard();
+            gameManager.Spawn(1, 0, 0);
             collide = true;
             StartCoroutine(LateCall());
         }

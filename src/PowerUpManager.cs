@@ -14,8 +14,8 @@ public class PowerUpManager : MonoBehaviour {
 			StartCoroutine (DelayDestroy ());
 			GameManager.health += 5;
 
-			GameManager spawning = GameObject.Find(@"GameManager").GetComponent<GameManager>();
-			spawning.Spawn (0, 0, 1);
+			GameManager gameManager = GameObject.Find(@"GameManager").GetComponent<GameManager>();
+			gameManager.Spawn (0, 0, 1);
 			
 	
 			// Turning the collider off prevents a second pickup during that delay.
